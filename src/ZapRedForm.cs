@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Security;
 using System.Security.Cryptography;
 using System.Globalization;
-using  renlatra;
 
 public class ZapRedForm : Form
 {

@@ -18,41 +18,6 @@ namespace xml
 	/// </summary>
 	public partial class MainForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ListView listView1;
-		private System.Windows.Forms.StatusBar statusBar1;
-		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.ImageList imageList1;
-		private System.Windows.Forms.ImageList imageList2;
-		private System.Windows.Forms.PictureBox pictureBox1;
-		public string ico;
-		public XmlDocument doc;
-		public int NGod;
-		public int NMes;
-		public int NAkt;
-		public int menuMN=3;
-		public ArrayList myL;
-		public int NewYearAuto;
-		public string NewYearName;
-		public double DohPlan;
-		public double DohReal;
-		public double RashPlan;
-		public double RashReal;
-		public double DohRealYear;
-		public double RashRealYear;
-		public string filebase;
-		public string filebase0;
-		public string langFD;
-		public string vers;
-		public string vers2;
-		public string vers2a;
-		public string cop;
-		public string rkn;
-		public string rkn2;
-		public string LLlo2;
-		public int vrem;
-		public int mesauto;
-		public int podsk;
-		public int porog;
 		public void MenuMes()
 		{
 			// Creates a default file when none exists, holding one year named after the current

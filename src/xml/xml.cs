@@ -40,8 +40,10 @@ namespace xml
 							if (mk.X<ww-260) xp=mk.X+5; else xp=mk.X-255;
 							if (mk.Y>hh-75) yp=mk.Y-75; else yp=mk.Y+5;
 							k.Location=new Point(xp,yp);
-							k.Parent=listView1;
+							// Shown before it is parented: under Mono a hidden child of the list
+							// is stacked beneath the list's own rows and never seen.
 							k.Visible=true;
+							k.Parent=listView1;
 							// Path: the root's first child, then year NGod, month NMes, section
 							// NAkt (0 income, 1 expense), then entry ind2. Attributes are read by
 							// position.
