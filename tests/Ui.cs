@@ -101,7 +101,10 @@ static class Ui
 				seen.Add(f);
 				FieldInfo text = f.GetType().GetField("msgbox_text", All);
 				Shown.Add(f.Text + "|" + (text == null ? "" : text.GetValue(f)));
-				steps.Dequeue()(f);
+				// Run after this tick, so that a window the step opens is answered by later ticks.
+				Action<Form> step = steps.Dequeue();
+				Form target = f;
+				f.BeginInvoke((MethodInvoker)(() => step(target)));
 			}
 			idle = 0;
 			return;
