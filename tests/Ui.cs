@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -144,6 +145,8 @@ static class Ui
 	}
 
 	public static ListView List(MainForm f) => Get<ListView>(f, "listView1");
+	public static void Month(MainForm f, int month) => Get<TabControl>(f, "tabControl1").SelectedIndex = month;
+	public static string Names(MainForm f) => string.Join(",", List(f).Items.Cast<ListViewItem>().Select(i => i.Tag.ToString() == "+" ? "+" + i.SubItems[4].Text : i.SubItems[2].Text));
 	public static string Panel(MainForm f, int i) => Get<StatusBar>(f, "statusBar1").Panels[i].Text;
 	public static MenuItem Menu(MainForm f, int menu, int item) => f.Menu.MenuItems[menu].MenuItems[item];
 	public static MenuItem Context(MainForm f, int item) => List(f).ContextMenu.MenuItems[item];
@@ -179,11 +182,11 @@ static class Ui
 
 	/// <summary>Writes an entry of the open year straight into the data, with its fact in the
 	/// month total, and shows the list again.</summary>
-	public static void Put(MainForm f, int month, int akt, string name, double plan, double fact, int ico = 0, string id = null)
+	public static void Put(MainForm f, int month, int akt, string name, double plan, double fact, int ico = 0, string id = null, int day = 5)
 	{
 		XmlElement e = f.doc.CreateElement("action");
 		e.SetAttribute("status", "1");
-		e.SetAttribute("day", "5");
+		e.SetAttribute("day", day.ToString());
 		e.SetAttribute("name", name);
 		e.SetAttribute("number1", plan.ToString("n", CultureInfo.InvariantCulture));
 		e.SetAttribute("number2", fact.ToString("n", CultureInfo.InvariantCulture));
