@@ -53,13 +53,7 @@ public class EntryTests
 		Ui.Run(() =>
 		{
 			MainForm f = Ui.Start();
-			XmlElement s = f.doc.CreateElement("action");
-			s.SetAttribute("name", "Rent");
-			s.SetAttribute("number", "450.50");
-			s.SetAttribute("ico", "7");
-			s.SetAttribute("stand", "0");
-			f.doc.DocumentElement.ChildNodes[1].ChildNodes[1].AppendChild(s);
-			f.doc.Save(f.filebase);
+			Ui.Standard(f, 1, "Rent", "450.50", 7, "0");
 			Ui.Get<Button>(f, "button1").PerformClick();
 			Ui.Answer(Ui.Do<ZapNewForm>(z =>
 			{
@@ -118,15 +112,8 @@ public class EntryTests
 		Ui.Run(() =>
 		{
 			MainForm f = Ui.Start();
-			foreach (string stand in new[] { "1", "0" })
-			{
-				XmlElement s = f.doc.CreateElement("action");
-				s.SetAttribute("name", "Bill" + stand);
-				s.SetAttribute("number", "1,200.00");
-				s.SetAttribute("ico", "2");
-				s.SetAttribute("stand", stand);
-				f.doc.DocumentElement.ChildNodes[1].ChildNodes[0].AppendChild(s);
-			}
+			Ui.Standard(f, 0, "Bill1", "1,200.00", 2, "1");
+			Ui.Standard(f, 0, "Bill0", "1,200.00", 2, "0");
 			Ui.Answer(Ui.Press(DialogResult.OK));
 			Ui.Menu(f, 1, 1).PerformClick();
 			Assert.Equal("Стандартный пакет|Стандартный пакет добавлен.\nДобавлено записей: 1 шт.", Ui.Shown[1]);

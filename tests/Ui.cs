@@ -133,10 +133,6 @@ static class Ui
 		return (T)o.GetType().GetField(name, All).GetValue(o);
 	}
 
-	public static void Set(object o, string name, object value)
-	{
-		o.GetType().GetField(name, All).SetValue(o, value);
-	}
 
 	/// <summary>Calls a handler of the form by name, as its control or menu does.</summary>
 	public static void Call(object o, string name, params object[] args)
@@ -201,10 +197,15 @@ static class Ui
 		f.ListVid();
 	}
 
-	/// <summary>Adds an entry through the Edit menu and ZapNewForm, as a user does.</summary>
-	public static void Add(MainForm f, string name, decimal sum)
+	/// <summary>Writes a standard entry (0 income, 1 expense) straight into the data.</summary>
+	public static void Standard(MainForm f, int akt, string name, string number, int ico, string stand)
 	{
-		Answer(Do<ZapNewForm>(z => { z.textNew = name; z.Sum = sum.ToString(CultureInfo.CurrentCulture); z.Proverka(null, null); }));
-		Menu(f, 1, 0).PerformClick();
+		XmlElement s = f.doc.CreateElement("action");
+		s.SetAttribute("name", name);
+		s.SetAttribute("number", number);
+		s.SetAttribute("ico", ico.ToString());
+		s.SetAttribute("stand", stand);
+		f.doc.DocumentElement.ChildNodes[1].ChildNodes[akt].AppendChild(s);
+		f.doc.Save(f.filebase);
 	}
 }
