@@ -79,8 +79,9 @@ public class ViewTests
 		Ui.Run(() =>
 		{
 			MainForm f = Ui.Start();
-			Ui.Put(f, 0, 0, "Salary", 400, 100, 3, "x");
-			Ui.Put(f, f.NMes, 0, "Salary", 200, 50, 3);
+			int other = f.NMes == 0 ? 1 : 0;
+			Ui.Put(f, other, 0, "Salary", 400, 100, 3, "x");
+			Ui.Put(f, f.NMes, 0, "Salary", 200, 50, 3, null, 1);
 			Ui.Put(f, f.NMes, 0, "Bonus", 100, 150, 4);
 			ListView lv = Ui.List(f);
 			System.Drawing.Rectangle r = lv.Items[0].Bounds;
@@ -90,8 +91,8 @@ public class ViewTests
 			Assert.True(k.Visible);
 			Assert.Same(lv, k.Parent);
 			Assert.Equal("Salary|25|25|1", k.namN + "|" + k.dlN + "|" + k.dlN2 + "|" + k.graf);
-			Assert.Equal(100, k.N[0]);
-			Assert.Equal(f.NMes == 0 ? 150 : 50, k.N[f.NMes]);
+			Assert.Equal(100, k.N[other]);
+			Assert.Equal(50, k.N[f.NMes]);
 			Assert.Equal(f.vrem * 1000, Ui.Get<System.Windows.Forms.Timer>(f, "timer1").Interval);
 			Ui.Call(f, "Timer1Tick", null, EventArgs.Empty);
 			Assert.False(k.Visible);
