@@ -331,7 +331,7 @@ public void SavZap(Object obj, System.EventArgs e)
           t1.ChildNodes[Redakt].Attributes[0].Value=text1.Text;
           // Amounts are stored with the invariant culture and "n" format, e.g. 1234.5 becomes
           // "1,234.50"; RedZap and Vis parse them back invariantly.
-          t1.ChildNodes[Redakt].Attributes[1].Value=ud.Value.ToString("n",CultureInfo.InvariantCulture);
+          t1.ChildNodes[Redakt].Attributes[1].Value=decimal.Parse(ud.Text).ToString("n",CultureInfo.InvariantCulture);
           t1.ChildNodes[Redakt].Attributes[2].Value=risindex.ToString();
           doc2.Save(@file);
           Vis();
@@ -372,7 +372,7 @@ public void SavZap(Object obj, System.EventArgs e)
           // added row.
           int d = t1.ChildNodes.Count;
           string name = text1.Text;
-          string summ = ud.Value.ToString("n",CultureInfo.InvariantCulture);
+          string summ = decimal.Parse(ud.Text).ToString("n",CultureInfo.InvariantCulture);
           string icoo = risindex.ToString();
 
           XmlElement xel1 = doc2.CreateElement("action");

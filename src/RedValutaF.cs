@@ -95,6 +95,7 @@ public RedValutZapF()
 
   FormBorderStyle=FormBorderStyle.FixedDialog;	
   AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+  Font = new System.Drawing.Font("Tahoma", 8);
   ClientSize = new System.Drawing.Size(500, 250);
   ControlBox=false;
   MaximizeBox=false;
@@ -345,7 +346,7 @@ public void New(object obj,EventArgs e)
      {
 
 
-      decimal d1=udn.Value;
+      decimal d1=decimal.Parse(udn.Text);
       // Rate is clamped to 0..1000000, below the up-down's own 1000000000 maximum.
       if(d1<0)
          {d1=0;}

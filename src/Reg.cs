@@ -69,7 +69,7 @@ public class Reg : Form
   l1.Parent       = this;
   l1.Location     = new Point(10, 50);
   l1.Text         = "Name";
-  l1.Height       = 12;
+  l1.Height       = 14;
   
   t1.Parent       = this;
   t1.Location     = new Point(10, 65);

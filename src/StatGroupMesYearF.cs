@@ -678,7 +678,7 @@ public class StatZapGroupYearF : Form
 		Label1.Parent = this;
 		Label1.Location = new Point(10, 12);
 		Label1.Font = new Font("Tahoma", 8);
-		Label1.Height = 12;
+		Label1.Height = 14;
 
 
 
@@ -792,7 +792,7 @@ public class StatZapGroupYearF : Form
 				Label2.Parent = panel1;
 				Label2.Location = new Point(38 +w1+2, -1+i*19+3);
 				Label2.Font = new Font("Tahoma", 8);
-				Label2.Height = 12;
+				Label2.Height = 14;
 				string s1 =rrr.ToString("n");			
 				Label2.Text = s1;
 
@@ -855,7 +855,7 @@ public class StatZapGroupYearF : Form
 				Label2.Parent = panel1;
 				Label2.Location = new Point(38 +w1+2, -1+all2*19+i*19+3);
 				Label2.Font = new Font("Tahoma", 8);
-				Label2.Height = 12;
+				Label2.Height = 14;
 				string s1 =rrr.ToString("n");			
 				Label2.Text = s1;
 

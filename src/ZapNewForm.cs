@@ -46,6 +46,7 @@ public ZapNewForm() {
      this.StartPosition = FormStartPosition.CenterParent;
      this.FormBorderStyle = FormBorderStyle.FixedDialog;
      this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+     this.Font = new System.Drawing.Font("Tahoma", 8);
      this.ClientSize = new System.Drawing.Size(545, 375);
      this.ControlBox = false;
      this.MaximizeBox = false;
@@ -279,7 +280,7 @@ public string textNew {
 /// </summary>
 public int denNew {
      get {
-	  int val = (int) ud0.Value;
+	  int val = (int) decimal.Parse(ud0.Text);
 	  if (val < 1) {
 	       val = 1;
 	  }

@@ -58,6 +58,7 @@ public class ZapRedForm : Form
 		StartPosition=FormStartPosition.CenterParent;
 		FormBorderStyle = FormBorderStyle.FixedDialog;
 		AutoScaleBaseSize=new Size(5, 13);
+		Font=new Font("Tahoma", 8);
 		ClientSize=new Size(545, 405);
 		ControlBox=false;
 		MaximizeBox=false;
@@ -729,7 +730,7 @@ public class ZapRedForm : Form
 	{
 		get
 		{
-			int a=(int)ud0.Value;
+			int a=(int)decimal.Parse(ud0.Text);
 			if(a<1)
 			{
 				a=1;
@@ -768,7 +769,7 @@ public class ZapRedForm : Form
 		get
 		{
 			double number=0;
-			decimal dd=ud1.Value;
+			decimal dd=decimal.Parse(ud1.Text);
 			double d1=double.Parse(dd.ToString());
 			string stri=d1.ToString("n",CultureInfo.InvariantCulture);
 			number=double.Parse(stri,CultureInfo.InvariantCulture);
@@ -797,7 +798,7 @@ public class ZapRedForm : Form
 		get
 		{
 			double number=0;
-			decimal dd=ud2.Value;
+			decimal dd=decimal.Parse(ud2.Text);
 			double d1=double.Parse(dd.ToString());
 			string stri=d1.ToString("n",CultureInfo.InvariantCulture);
 			number=double.Parse(stri,CultureInfo.InvariantCulture);
@@ -810,7 +811,7 @@ public class ZapRedForm : Form
 		get
 		{
 			double number=0;
-			decimal dd=ud3.Value;
+			decimal dd=decimal.Parse(ud3.Text);
 			double d1=double.Parse(dd.ToString());
 			string stri=d1.ToString("n",CultureInfo.InvariantCulture);
 			number=double.Parse(stri,CultureInfo.InvariantCulture);

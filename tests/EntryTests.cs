@@ -48,6 +48,24 @@ public class EntryTests
 	}
 
 	[Fact]
+	public void NewEntryKeepsATypedDay()
+	{
+		Ui.Run(() =>
+		{
+			MainForm f = Ui.Start();
+			string day = DateTime.Now.Day == 5 ? "6" : "5";
+			Ui.Answer(Ui.Do<ZapNewForm>(z =>
+			{
+				z.textNew = "Rent";
+				Ui.Get<NumericUpDown>(z, "ud0").Text = day;
+				z.Proverka(null, null);
+			}));
+			Ui.Menu(f, 1, 0).PerformClick();
+			Assert.Equal(day, Ui.Entries(0, f.NMes, 0)[0].Attributes["day"].Value);
+		});
+	}
+
+	[Fact]
 	public void NewEntryTakesAPickedStandardEntry()
 	{
 		Ui.Run(() =>
@@ -198,6 +216,31 @@ public class EntryTests
 			e = Ui.Entries(0, f.NMes, 1)[0];
 			m = Ui.Saved().ChildNodes[0].ChildNodes[0].ChildNodes[f.NMes];
 			Assert.Equal("0.00|0.00|-", e.Attributes["number2"].Value + "|" + m.Attributes["minus"].Value + "|" + e.ChildNodes[1].Attributes["akt"].Value);
+		});
+	}
+
+	[Fact]
+	public void SubtractionOverTheFactIsCorrectedToTheFact()
+	{
+		Ui.Run(() =>
+		{
+			MainForm f = Ui.Start();
+			Ui.Put(f, f.NMes, 0, "Other", 50, 40);
+			Ui.Put(f, f.NMes, 0, "Salary", 1000, 300);
+			Ui.Select(f, 1);
+			Ui.Answer(Ui.Do<ZapRedForm>(z =>
+			{
+				Ui.Get<RadioButton>(z, "RadioButton6").Checked = true;
+				NumericUpDown ud3 = Ui.Get<NumericUpDown>(z, "ud3");
+				ud3.Text = "500";
+				Ui.Call(ud3, "ValidateEditText");
+				z.Proverka(null, null);
+				z.Proverka(null, null);
+			}), Ui.Press(DialogResult.OK));
+			Ui.Menu(f, 1, 3).PerformClick();
+			Assert.StartsWith("|\"Прибавить или вычесть\" не может быть больше 300.00", Ui.Shown[2]);
+			Assert.Equal("0.00", Ui.Entries(0, f.NMes, 0)[1].Attributes["number2"].Value);
+			Assert.Equal(40, Ui.Num(Ui.Saved().ChildNodes[0].ChildNodes[0].ChildNodes[f.NMes].Attributes["plus"].Value));
 		});
 	}
 

@@ -23,7 +23,7 @@ public class SettingsTests
 				name.Text = "ab";
 				d.SavZap(null, null);
 				name.Text = "Water";
-				Ui.Get<NumericUpDown>(d, "ud").Value = 25.5m;
+				Ui.Get<NumericUpDown>(d, "ud").Text = "25.5";
 				Ui.Call(d, "ddd", Ui.Get<Panel>(d, "panel1").Controls.OfType<Pict>().First(p => p.nomN == 6), EventArgs.Empty);
 				d.SavZap(null, null);
 				lv.Items[0].Checked = true;
@@ -64,7 +64,7 @@ public class SettingsTests
 				name.Text = "U";
 				d.New(null, null);
 				name.Text = "USD";
-				rate.Value = 1234.5m;
+				rate.Text = "1234.5";
 				d.New(null, null);
 				added = Ui.Saved().ChildNodes[2].InnerXml;
 				rows.Controls.OfType<KnopIz>().First().PerformClick();

@@ -52,6 +52,29 @@ public class YearTests
 			Assert.Empty(Ui.List(f).Items);
 			Assert.Equal("", Ui.Panel(f, 4));
 			Assert.Empty(Ui.Saved().ChildNodes[0].ChildNodes);
+			// Ins with no year open opens no dialog and throws nothing.
+			Ui.Menu(f, 1, 0).PerformClick();
+		});
+	}
+
+	[Fact]
+	public void DeleteAnEarlierYearKeepsTheShownYear()
+	{
+		Ui.Run(() =>
+		{
+			MainForm f = Ui.Start();
+			Ui.Answer(Ui.Press(DialogResult.OK));
+			Ui.Menu(f, 1, 8).PerformClick();
+			Ui.Menu(f, 2, 1).PerformClick();
+			int month = (f.NMes + 1) % 12;
+			Ui.Put(f, month, 0, "Salary", 100, 0);
+			Ui.Answer(Ui.Do<DelYear>(d => { Ui.Get<ComboBox>(d, "cb1").SelectedIndex = 0; d.DialogResult = DialogResult.OK; }),
+				Ui.Press(DialogResult.Yes), Ui.Press(DialogResult.OK));
+			Ui.Menu(f, 1, 9).PerformClick();
+			Ui.Month(f, month);
+			Assert.Equal(0, f.NGod);
+			Assert.Equal("Salary", Ui.Names(f));
+			Assert.StartsWith(Next + " / ", Ui.Panel(f, 4));
 		});
 	}
 

@@ -442,6 +442,7 @@ namespace xml
 					if(result1==DialogResult.Yes)
 					{
 						node.RemoveChild(node.ChildNodes[nn]);
+						if (nn<NGod) NGod--;
 						doc.Save(filebase);
 						// Menu items carry file positions that shift after a removal, so the year
 						// menu is rebuilt.
@@ -675,6 +676,7 @@ namespace xml
 		}
 		void ZapNowaya()
 		{
+			if (NGod==-1) return;
 			int goda=NGod;
 			int mesa=NMes;
 			int akta=NAkt;
