@@ -437,7 +437,7 @@ public void RedZap(Object obj, System.EventArgs e)
     {
       // Tag is the child index set by Vis, so it still addresses the XML node after list sorting
       // or filtering is absent.
-      string ww = lv.FocusedItem.Tag.ToString();
+      string ww = lv.SelectedItems[0].Tag.ToString();
       int id=-1;
       id = int.Parse(ww);
       if(id>=0)
@@ -457,6 +457,7 @@ public void RedZap(Object obj, System.EventArgs e)
 
       icon = ic;
       risindex = ic;
+      scroll = 1;
       risstat();
       if  (s == 0)
       {
@@ -509,7 +510,7 @@ public void DelZap(Object obj, System.EventArgs e)
       int k = lv.SelectedItems.Count;
       if (k == 1)
       {
-      string ww = lv.FocusedItem.Tag.ToString();
+      string ww = lv.SelectedItems[0].Tag.ToString();
       int id=-1;
       id = int.Parse(ww);
       if(id>=0)
@@ -771,7 +772,7 @@ private void risstat()
      {
       panel1.Controls[i].BackColor = System.Drawing.Color.Gold;
       g.BorderStyle = BorderStyle.FixedSingle;    
-      int top = g.Top;
+      int top = g.Top - panel1.AutoScrollPosition.Y;
       // The panel scrolls to the highlighted icon only when scroll is 1, and the flag is then
       // cleared.
       if (scroll == 1)

@@ -326,6 +326,8 @@ public void Del(object obj,EventArgs e)
     {
 
      root.RemoveChild(root.ChildNodes[ind1]);
+     // The positions shift, so an entry open for editing is left, as the rebuilt rows show.
+     if(redakt>=0) Clear(obj,e);
 
       // Save and reload so root and the row positions match the file before the rows are rebuilt.
       doc2.Save(file);

@@ -956,6 +956,9 @@ public class Flash : Form
 
 		// The two second countdown starts when the form is constructed, not when it is shown, so
 		// any delay before Show shortens the visible time.
+		// Elapsed is raised once, on the form's own thread, which may close it.
+		timer1.AutoReset = false;
+		timer1.SynchronizingObject = this;
 		timer1.Enabled = true;
 		timer1.Elapsed += new
 			System.Timers.ElapsedEventHandler(this.OnTimedEvent);	

@@ -577,7 +577,7 @@ string pictname = "pict" + risindex;
       if (sss == pictname) {
        panel1.Controls[i].BackColor = Color.Gold;
   	pict.BorderStyle = BorderStyle.FixedSingle;
-        int dv = pict.Top;
+        int dv = pict.Top - panel1.AutoScrollPosition.Y;
 	if (scroll == 1) {
            Point tt = new Point(0, dv);
            // Scrolls the panel so the selected icon's row is at the top. scroll is then reset so a

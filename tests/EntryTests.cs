@@ -254,7 +254,9 @@ public class EntryTests
 			XmlElement h = f.doc.CreateElement("histoty");
 			foreach (string a in new[] { "d", "den", "stat", "nam", "akt", "n1", "n2", "delt" }) h.SetAttribute(a, a);
 			f.doc.DocumentElement.ChildNodes[0].ChildNodes[0].ChildNodes[f.NMes].ChildNodes[0].ChildNodes[0].AppendChild(h);
+			Ui.Put(f, f.NMes, 0, "Tip", 10, 0);
 			Ui.Select(f, 0);
+			Ui.List(f).Items[1].Focused = true;
 			History shown = null;
 			Ui.Answer(Ui.Do<History>(d => { shown = d; d.DialogResult = DialogResult.OK; }));
 			Ui.Context(f, 4).PerformClick();

@@ -26,17 +26,20 @@ public class SettingsTests
 				Ui.Get<NumericUpDown>(d, "ud").Text = "25.5";
 				Ui.Call(d, "ddd", Ui.Get<Panel>(d, "panel1").Controls.OfType<Pict>().First(p => p.nomN == 6), EventArgs.Empty);
 				d.SavZap(null, null);
+				name.Text = "Gas";
+				d.SavZap(null, null);
 				lv.Items[0].Checked = true;
 				marked = Ui.Saved().ChildNodes[1].ChildNodes[0].ChildNodes[0].Attributes["stand"].Value;
+				// The focus on another row than the selected one moves no action off the selection.
 				lv.Items[0].Selected = true;
-				lv.Items[0].Focused = true;
+				lv.Items[1].Focused = true;
 				d.RedZap(null, null);
 				name.Text = "Water bill";
 				d.SavZap(null, null);
 				XmlNode s = Ui.Saved().ChildNodes[1].ChildNodes[0].ChildNodes[0];
 				edited = string.Join("|", s.Attributes.Cast<XmlAttribute>().Select(a => a.Value));
 				lv.Items[0].Selected = true;
-				lv.Items[0].Focused = true;
+				lv.Items[1].Focused = true;
 				d.DelZap(null, null);
 				d.DialogResult = DialogResult.OK;
 			}), Ui.Press(DialogResult.OK), Ui.Press(DialogResult.Yes));
@@ -44,8 +47,8 @@ public class SettingsTests
 			Assert.Equal("Ошибка|Название должно быть не короче трёх символов.", Ui.Shown[2]);
 			Assert.Equal("1", marked);
 			Assert.Equal("Water bill|25.50|6|1", edited);
-			Assert.Empty(Ui.Saved().ChildNodes[1].ChildNodes[0].ChildNodes);
-			Assert.Empty(f.doc.DocumentElement.ChildNodes[1].ChildNodes[0].ChildNodes);
+			Assert.Equal("Gas", Ui.Saved().ChildNodes[1].ChildNodes[0].ChildNodes.Cast<XmlNode>().Single().Attributes["name"].Value);
+			Assert.Single(f.doc.DocumentElement.ChildNodes[1].ChildNodes[0].ChildNodes);
 		});
 	}
 
@@ -80,11 +83,18 @@ public class SettingsTests
 			Assert.Equal("EUR", f.doc.DocumentElement.ChildNodes[2].ChildNodes[0].Attributes[0].Value);
 			Ui.Answer(Ui.Do<RedValutZapF>(d =>
 			{
-				Ui.Get<Panel>(d, "panel1").Controls.OfType<KnopDel>().First().PerformClick();
+				Panel rows = Ui.Get<Panel>(d, "panel1");
+				TextBox name = Ui.Get<TextBox>(d, "tex1n");
+				foreach (string n in new[] { "GBP", "JPY" }) { name.Text = n; d.New(null, null); }
+				// A deletion ends the editing, so the next press adds and overwrites no shifted entry.
+				rows.Controls.OfType<KnopIz>().ElementAt(1).PerformClick();
+				rows.Controls.OfType<KnopDel>().First().PerformClick();
+				name.Text = "CHF";
+				d.New(null, null);
 				d.DialogResult = DialogResult.OK;
 			}));
 			Ui.Menu(f, 4, 1).PerformClick();
-			Assert.Empty(Ui.Saved().ChildNodes[2].ChildNodes);
+			Assert.Equal("<cur name=\"GBP\" course=\"0.00\" /><cur name=\"JPY\" course=\"0.00\" /><cur name=\"CHF\" course=\"0.00\" />", Ui.Saved().ChildNodes[2].InnerXml);
 		});
 	}
 }

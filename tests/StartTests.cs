@@ -16,6 +16,7 @@ public class StartTests
 			Assert.Equal("!|Файл данных не найден, создан новый.", Ui.Shown[0]);
 			Assert.Equal(Ui.Year, Ui.Saved().ChildNodes[0].ChildNodes[0].Attributes["name"].Value);
 			Assert.Equal(1, Ui.Splashes);
+			Assert.False(Ui.SplashTimer.Enabled);
 			Assert.Equal("Home accounting (UDF) 1.2 (23.11.2006) UNREGISTERED VERSION", f.Text);
 			int month = DateTime.Now.Month - 1;
 			Assert.Equal(month, f.NMes);

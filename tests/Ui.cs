@@ -28,6 +28,8 @@ static class Ui
 	public static readonly List<string> Shown = new List<string>();
 	/// <summary>How many splash windows came up.</summary>
 	public static int Splashes;
+	/// <summary>The timer of the last splash window.</summary>
+	public static System.Timers.Timer SplashTimer;
 
 	public static string Dir => Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
 	public static string Data => Path.Combine(Dir, "base.xml");
@@ -89,7 +91,7 @@ static class Ui
 		foreach (Form f in Open())
 		{
 			if (f is MainForm || !f.Visible || seen.Contains(f)) continue;
-			if (f is Flash) { seen.Add(f); Splashes++; continue; }
+			if (f is Flash) { seen.Add(f); Splashes++; SplashTimer = ((Flash)f).timer1; continue; }
 			if (steps.Count == 0)
 			{
 				// A window that no step expects is closed after a while, and the test fails.
@@ -147,16 +149,13 @@ static class Ui
 	public static MenuItem Menu(MainForm f, int menu, int item) => f.Menu.MenuItems[menu].MenuItems[item];
 	public static MenuItem Context(MainForm f, int item) => List(f).ContextMenu.MenuItems[item];
 
-	/// <summary>Selects and focuses the list row whose tag is the entry's position.</summary>
+	/// <summary>Selects the list row whose tag is the entry's position; the focus stays where it
+	/// was, as after Ctrl and the arrow keys.</summary>
 	public static void Select(MainForm f, int entry)
 	{
 		foreach (ListViewItem i in List(f).Items)
 		{
-			if (i.Tag.ToString() == entry.ToString())
-			{
-				i.Selected = true;
-				i.Focused = true;
-			}
+			if (i.Tag.ToString() == entry.ToString()) i.Selected = true;
 		}
 	}
 

@@ -52,8 +52,9 @@ public class YearTests
 			Assert.Empty(Ui.List(f).Items);
 			Assert.Equal("", Ui.Panel(f, 4));
 			Assert.Empty(Ui.Saved().ChildNodes[0].ChildNodes);
-			// Ins with no year open opens no dialog and throws nothing.
+			// Ins and Ctrl+Ins with no year open open no dialog and throw nothing.
 			Ui.Menu(f, 1, 0).PerformClick();
+			Ui.Menu(f, 1, 1).PerformClick();
 		});
 	}
 

@@ -76,6 +76,7 @@ namespace xml
 			
 			
 			td.ShowDialog();
+			td.Dispose();
 			// удаляем ссылку на объйект
 			td = null;
 			// Вызываем сборщик мусора

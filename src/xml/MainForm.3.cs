@@ -991,7 +991,7 @@ namespace xml
                 int cls2 = listView1.SelectedItems.Count;
                 if (cls2 == 1) 
                 {
-                    string clstag = listView1.FocusedItem.Tag.ToString();
+                    string clstag = listView1.SelectedItems[0].Tag.ToString();
                     int NomerStr = -1;
                     if (clstag != "+") 
                     {

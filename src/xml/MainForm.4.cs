@@ -821,6 +821,7 @@ namespace xml
 		}
 		void ZapPakNew(object obj,EventArgs ea)
 		{
+			if (NGod==-1) return;
 			int goda=NGod;
 			int mesa=NMes;
 			int akta=NAkt;

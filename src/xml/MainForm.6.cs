@@ -930,7 +930,7 @@ namespace xml
 				
 				if(se==1)
 				{
-					string selectt=listView1.FocusedItem.Tag.ToString();
+					string selectt=listView1.SelectedItems[0].Tag.ToString();
 					
 					// Items tagged "+" have no entry node; every other tag must parse as an
 					// integer index or int.Parse throws.
@@ -1005,7 +1005,7 @@ namespace xml
 						}
 
 						hs.ShowDialog();
-						
+						hs.Dispose();
 						hs = null;
 
 						// This runs only after the modal dialog has closed and hs has been

@@ -9,7 +9,7 @@ namespace xml
 	public partial class MainForm : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// Edits the focused entry. It only runs with a non-empty list, exactly one selected row,
+		/// Edits the selected entry. It only runs with a non-empty list, exactly one selected row,
 		/// and a row tag other than "+". A numeric tag is the entry's child index under the current
 		/// account node.
 		/// </summary>
@@ -26,7 +26,7 @@ namespace xml
 				int countselect = listView1.SelectedItems.Count;
 				if(countselect==1)
 				{
-					string tagindex = listView1.FocusedItem.Tag.ToString();
+					string tagindex = listView1.SelectedItems[0].Tag.ToString();
 					int indexzap = -1;
 					if(tagindex!="+")
 					{
@@ -278,6 +278,7 @@ namespace xml
 								}
 							}
 						}
+						zap.Dispose();
 						zap = null;
 						myTT = null;
 						node2 = null;
@@ -295,7 +296,7 @@ namespace xml
 
 
 		/// <summary>
-		/// Deletes the focused entry after confirmation, using the same selection rules as editing.
+		/// Deletes the selected entry after confirmation, using the same selection rules as editing.
 		/// </summary>
 		private void ZapDelete()
 		{
@@ -309,7 +310,7 @@ namespace xml
 				int countselect = listView1.SelectedItems.Count;
 				if(countselect==1)
 				{
-					string tagindex = listView1.FocusedItem.Tag.ToString();
+					string tagindex = listView1.SelectedItems[0].Tag.ToString();
 					int indexzap = -1;
 					if(tagindex!="+")
 					{

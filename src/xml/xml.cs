@@ -61,6 +61,8 @@ namespace xml
 								t=new Thread(new ThreadStart(Ballon));
 								t.Name="ballons";
 								t.Start();
+								// The sum is waited for, so no two workers share namz, ico and M.
+								t.Join();
 							}
 							else k.graf=0;
 							k.namN=namz;
@@ -332,7 +334,7 @@ namespace xml
 			}
 		}
 		/// <summary>
-		/// Sums, per month of the year, the entries in the active section that share the focused
+		/// Sums, per month of the year, the entries in the active section that share the selected
 		/// entry's group.
 		/// </summary>
 		public void StatGroupMesYear(object sender, System.EventArgs e)
@@ -347,7 +349,7 @@ namespace xml
 				// the error message below.
 				if (c0==1)
 				{
-					string index0=listView1.FocusedItem.Tag.ToString();
+					string index0=listView1.SelectedItems[0].Tag.ToString();
 					int ind2=-1;
 					if (index0!="+") ind2=int.Parse(index0); 
 					if(ind2>=0)
@@ -428,7 +430,7 @@ namespace xml
 				int c0=listView1.SelectedItems.Count;
 				if (c0==1)
 				{
-					string index0=listView1.FocusedItem.Tag.ToString();
+					string index0=listView1.SelectedItems[0].Tag.ToString();
 					int ind2=-1;
 					if (index0!="+") ind2=int.Parse(index0); 
 					if(ind2>=0)
@@ -589,7 +591,7 @@ namespace xml
 				int c0=listView1.SelectedItems.Count;
 				if (c0==1)
 				{
-					string index0=listView1.FocusedItem.Tag.ToString();
+					string index0=listView1.SelectedItems[0].Tag.ToString();
 					int ind2=-1;
 					if (index0!="+") ind2=int.Parse(index0);
 					if (ind2>=0)
@@ -619,7 +621,7 @@ namespace xml
 				int c0=listView1.SelectedItems.Count;
 				if (c0==1)
 				{
-					string index0=listView1.FocusedItem.Tag.ToString();
+					string index0=listView1.SelectedItems[0].Tag.ToString();
 					int ind2=-1;
 					if (index0!="+") ind2=int.Parse(index0);
 					if (ind2>=0)
