@@ -709,7 +709,7 @@ public class StatZapGroupYearF : Form
 		// The number of rows comes from the image count. a1 must hold at least that many entries,
 		// and each entry must be a boxed double, because the unboxing cast fails for any other
 		// type.
-		int  all1 = (int)plus_ris.Images.Count;
+		int  all1 = plus_ris.Images.Count;
 
 		double max = 0;
 
@@ -724,7 +724,7 @@ public class StatZapGroupYearF : Form
 		int ii1, all1_1;
 		double rr1;
 		// The minus rows are counted by the minus_ris images. a2 must match in the same way as a1.
-		for (all1_1 = (int)minus_ris.Images.Count, ii1 = 0; ii1 < all1_1; ii1++)
+		for (all1_1 = minus_ris.Images.Count, ii1 = 0; ii1 < all1_1; ii1++)
 		{
 			rr1 = (double)a2[ii1];
 			if (rr1 > max) max = rr1;
@@ -800,7 +800,7 @@ public class StatZapGroupYearF : Form
 			}
 		}
 
-		all1 = (int)minus_ris.Images.Count;
+		all1 = minus_ris.Images.Count;
 
 
 		for (i = 0; i < all1; i++)

@@ -84,7 +84,7 @@ int y = dt.Year;
      this.ud0.Location = new System.Drawing.Point(10, 16);
      this.ud0.Maximum = 31;
      this.ud0.Minimum = 1;
-     this.ud0.Value = (decimal) d;
+     this.ud0.Value = d;
      this.ud0.Size = new System.Drawing.Size(55, 24);
      this.ud0.TabIndex = 1;
      this.ud0.ThousandsSeparator = true;
@@ -289,7 +289,7 @@ public int denNew {
 	  }
 	  return val;
      }
-     set { ud0.Value = (decimal) value; }
+     set { ud0.Value = value; }
 }
 public string Sum {
        get { return this.ud.Text; }

@@ -143,13 +143,13 @@ namespace xml
                 mesa.Add(myL[i]);
             }
 
-            string NazvanieGoda = ((XmlNode)doc.DocumentElement.ChildNodes[0].ChildNodes[NGod]
-                .Attributes[0]).InnerText;
+            string NazvanieGoda = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod]
+                .Attributes[0].InnerText;
 
             string NazvanieMesaca = mesa[mes].ToString();
 
-            string iniFren = ((XmlNode)doc.DocumentElement.ChildNodes[0].ChildNodes[NGod]
-                .Attributes["komment"]).InnerText;
+            string iniFren = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod]
+                .Attributes["komment"].InnerText;
 
             string Plan = "";
 
@@ -179,21 +179,21 @@ namespace xml
                     {
                         // Attribute 5 is parsed as an integer here and used below as the icon
                         // index, so it must hold digits.
-                        int IDDate = Int32.Parse(((XmlNode)childnode.ChildNodes[i].Attributes[5]).Value);
+                        int IDDate = Int32.Parse(childnode.ChildNodes[i].Attributes[5].Value);
                         MaxDate[i] = IDDate;
                         AllItem[i] = i;
                     }
 
                     if (Kolonka == 1) 
                     {
-                        int IDClass = Int32.Parse(((XmlNode)childnode.ChildNodes[i].Attributes[1]).Value);
+                        int IDClass = Int32.Parse(childnode.ChildNodes[i].Attributes[1].Value);
                         MaxDate[i] = IDClass;
                         AllItem[i] = i;
                     }
 
                     if (Kolonka == 3) 
                     {
-                        double PlanDb = Double.Parse(((XmlNode)childnode.ChildNodes[i].Attributes[3]).Value, CultureInfo.InvariantCulture);
+                        double PlanDb = Double.Parse(childnode.ChildNodes[i].Attributes[3].Value, CultureInfo.InvariantCulture);
                         // Amounts are compared as whole cents in an Int32: "12.34" becomes 1234.
                         // Math.Round rounds halves to even, and the key only holds amounts up to
                         // about 21,474,836.47 in size.
@@ -206,7 +206,7 @@ namespace xml
 
                     if (Kolonka == 4) 
                     {
-                        double FaktDb = Double.Parse(((XmlNode)childnode.ChildNodes[i].Attributes[4]).Value, CultureInfo.InvariantCulture);
+                        double FaktDb = Double.Parse(childnode.ChildNodes[i].Attributes[4].Value, CultureInfo.InvariantCulture);
                         double FaktDb100 = FaktDb * 100;
                         int Fakt100 = (int)Math.Round(FaktDb100);
 
@@ -216,9 +216,9 @@ namespace xml
 
                     if (Kolonka == 5) 
                     {
-                        double PlanDb = Double.Parse(((XmlNode)childnode.ChildNodes[i].Attributes[3]).Value, CultureInfo.InvariantCulture);
+                        double PlanDb = Double.Parse(childnode.ChildNodes[i].Attributes[3].Value, CultureInfo.InvariantCulture);
                         double PlanDb100 = PlanDb * 100;
-                        double FaktDb = Double.Parse(((XmlNode)childnode.ChildNodes[i].Attributes[4]).Value, CultureInfo.InvariantCulture);
+                        double FaktDb = Double.Parse(childnode.ChildNodes[i].Attributes[4].Value, CultureInfo.InvariantCulture);
                         double FaktDb100 = FaktDb * 100;
                         // Key is plan minus fact in cents, e.g. plan 100.00 and fact 30.50 give
                         // 6950; overpaid entries get negative keys.
@@ -278,7 +278,7 @@ namespace xml
 
                 // Seeding with the first sorted entry's date keeps a subtotal row from being
                 // emitted before the first entry. AllItem[0] exists because the list has children.
-                int StartDatanomer = Int32.Parse(((XmlNode)childnode.ChildNodes[AllItem[0]].Attributes[5]).Value);
+                int StartDatanomer = Int32.Parse(childnode.ChildNodes[AllItem[0]].Attributes[5].Value);
                 double StartPrib = 0;
 
 
@@ -286,17 +286,17 @@ namespace xml
                 {
                     int strS = AllItem[i];
 
-                    strN = ((XmlNode)childnode.ChildNodes[strS].Attributes[0]).Value;
-                    strD = ((XmlNode)childnode.ChildNodes[strS].Attributes[1]).Value;
-                    strK = ((XmlNode)childnode.ChildNodes[strS].Attributes[2]).Value;
+                    strN = childnode.ChildNodes[strS].Attributes[0].Value;
+                    strD = childnode.ChildNodes[strS].Attributes[1].Value;
+                    strK = childnode.ChildNodes[strS].Attributes[2].Value;
 
                     // сумма плана:
-                    string str1 = ((XmlNode)childnode.ChildNodes[strS].Attributes[3]).Value;
+                    string str1 = childnode.ChildNodes[strS].Attributes[3].Value;
                     double plan = Double.Parse(str1, CultureInfo.InvariantCulture);
 
                     // сумма факта:
-                    strP = ((XmlNode)childnode.ChildNodes[strS].Attributes[4]).Value;
-                    string str2 = ((XmlNode)childnode.ChildNodes[strS].Attributes[5]).Value;
+                    strP = childnode.ChildNodes[strS].Attributes[4].Value;
+                    string str2 = childnode.ChildNodes[strS].Attributes[5].Value;
                     double fakt = Double.Parse(strP, CultureInfo.InvariantCulture);
 
                     // остаток:
@@ -306,7 +306,7 @@ namespace xml
                     int datap = Int32.Parse(str2, CultureInfo.InvariantCulture);
                     // Attribute 6 holds the month index an entry was first carried from, as
                     // ZapPerenos writes it; empty means never carried and gives -1.
-                    string datapp = ((XmlNode)childnode.ChildNodes[strS].Attributes[6]).Value;
+                    string datapp = childnode.ChildNodes[strS].Attributes[6].Value;
                     Datanomer = -1;
                     if (datapp != "") {
                         Datanomer = Int32.Parse(datapp);
@@ -612,10 +612,10 @@ namespace xml
 
 
             // сумма плана::
-            double plan = Double.Parse(((XmlNode)childnodeS0.ChildNodes[strS].Attributes[3]).Value, 
+            double plan = Double.Parse(childnodeS0.ChildNodes[strS].Attributes[3].Value, 
                 CultureInfo.InvariantCulture);
             // сумма факта:
-            double fakt = Double.Parse(((XmlNode)childnodeS0.ChildNodes[strS].Attributes[4]).Value, 
+            double fakt = Double.Parse(childnodeS0.ChildNodes[strS].Attributes[4].Value, 
                 CultureInfo.InvariantCulture);
             // остаток:
             double ostat = plan - fakt;
@@ -657,14 +657,14 @@ namespace xml
 
                 // дата объекта
                 XmlNode childYearObj4 = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod];
-                string NazvanieGoda4 = ((XmlNode)childYearObj4.Attributes[0]).Value;
-                string KomGoda4 = ((XmlNode)childYearObj4.Attributes[1]).Value;
+                string NazvanieGoda4 = childYearObj4.Attributes[0].Value;
+                string KomGoda4 = childYearObj4.Attributes[1].Value;
                 string NazvanieGodaKom4 = NazvanieGoda4 + " (" + KomGoda4 + ")";
                 childYearObj4 = null;
 
                 XmlNode childYearObj5 = doc.DocumentElement.ChildNodes[0].ChildNodes[God2];
-                string NazvanieGoda5 = ((XmlNode)childYearObj5.Attributes[0]).Value;
-                string KomGoda5 = ((XmlNode)childYearObj5.Attributes[1]).Value;
+                string NazvanieGoda5 = childYearObj5.Attributes[0].Value;
+                string KomGoda5 = childYearObj5.Attributes[1].Value;
                 string NazvanieGodaKom5 = NazvanieGoda5 + " (" + KomGoda5 + ")";
                 childYearObj5 = null;
 
@@ -677,22 +677,22 @@ namespace xml
 
 
                 // перенести;
-                ((XmlNode)childnodeS3.Attributes[1]).Value = "1";
+                childnodeS3.Attributes[1].Value = "1";
                 // запишем остаток как план
-                ((XmlNode)childnodeS3.Attributes[3]).Value = ostat.ToString("n", CultureInfo.InvariantCulture);
+                childnodeS3.Attributes[3].Value = ostat.ToString("n", CultureInfo.InvariantCulture);
                 // факт = 0
                 double prof = 0;
-                ((XmlNode)childnodeS3.Attributes[4]).Value = prof.ToString("n", CultureInfo.InvariantCulture);
+                childnodeS3.Attributes[4].Value = prof.ToString("n", CultureInfo.InvariantCulture);
             
                 // проверим и запишем дату пренесения записи
-                if (((XmlNode)childnodeS3.Attributes[6]).Value == "") 
+                if (childnodeS3.Attributes[6].Value == "") 
                 {
-                    ((XmlNode)childnodeS3.Attributes[6]).Value = datap.ToString();
+                    childnodeS3.Attributes[6].Value = datap.ToString();
                 }
                 // проверим и запишем дату созданного объекта
-                if (((XmlNode)childnodeS3.Attributes[7]).Value == "") 
+                if (childnodeS3.Attributes[7].Value == "") 
                 {
-                    ((XmlNode)childnodeS3.Attributes[7]).Value = NazvanieGodaKom5.ToString();
+                    childnodeS3.Attributes[7].Value = NazvanieGodaKom5.ToString();
                 }
 
             // если такого объекта (platform) в текущем году ещё не было, то записать:
@@ -702,13 +702,13 @@ namespace xml
                 // not copied, so repeating a carry of the same month does not double entries.
                 int childnodeS4 = childnodeS2.ChildNodes.Count;
 
-                string shatb = ((XmlNode)childnodeS3.Attributes[8]).Value;
+                string shatb = childnodeS3.Attributes[8].Value;
 
                 if (childnodeS4 > 0) 
                 {
                     for (int i=0; i < childnodeS4; i++)
                     {
-                        string shatb2 = ((XmlNode)childnodeS2.ChildNodes[i].Attributes[8]).Value;
+                        string shatb2 = childnodeS2.ChildNodes[i].Attributes[8].Value;
                         if (shatb2 == shatb)
                         {
                             datasozd = 0;
@@ -846,7 +846,7 @@ namespace xml
                     XmlNode childnode4X = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod];
                     // The year node's first attribute must be an integer year name, or Int32.Parse
                     // throws.
-                    int ygod = Int32.Parse(((XmlNode)childnode4X.Attributes[0]).Value);
+                    int ygod = Int32.Parse(childnode4X.Attributes[0].Value);
                     childnode4X = null;
                     if (ygod < mg1) 
                     { 
@@ -931,7 +931,7 @@ namespace xml
 
             // найдём этот год:
             XmlNode childnode4X = doc.DocumentElement.ChildNodes[0];
-            string NazvanieGoda4 = ((XmlNode)childnode4X.ChildNodes[NGod].Attributes[0]).Value;
+            string NazvanieGoda4 = childnode4X.ChildNodes[NGod].Attributes[0].Value;
             int ygod = Int32.Parse(NazvanieGoda4);
 
             int yngod = ygod+1;
@@ -950,7 +950,7 @@ namespace xml
             {
                 for (int iX=0; iX < kol_objX; iX++) 
                 {
-                    string NazvanieGoda = ((XmlNode)childYearObj.ChildNodes[iX].Attributes[0]).Value;
+                    string NazvanieGoda = childYearObj.ChildNodes[iX].Attributes[0].Value;
                     // No break: if several years share the name, the last one is used.
                     if (NazvanieGoda == yngod.ToString()) 
                     {
@@ -1011,7 +1011,7 @@ namespace xml
                             int mg1 = mg0+1;
 
                             XmlNode childnode4X = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod];
-                            int ygod = Int32.Parse(((XmlNode)childnode4X.Attributes[0]).Value);
+                            int ygod = Int32.Parse(childnode4X.Attributes[0].Value);
                             childnode4X = null;
                             if (ygod < mg1) 
                             { 

@@ -76,7 +76,7 @@ namespace xml
 				// give rr4=4 and w2=125. With an actual of 0 the double division gives infinity
 				// and w2 becomes 0 instead of throwing.
 				double rr4=doh/rash;
-				double rr5=(double)WidthRectangle/rr4;
+				double rr5=WidthRectangle/rr4;
 				
 				w2=(int)rr5;	// это доход
 				
@@ -126,7 +126,7 @@ namespace xml
 				// 200 give rr5=125, w2=375 and w1=127. A zero plan makes rr4 infinite, so the fill
 				// covers the whole width.
 				double rr4=rash/doh;
-				double rr5=(double)WidthRectangle/rr4;
+				double rr5=WidthRectangle/rr4;
 				
 				w2=(WidthRectangle-(int)rr5);	// это расход
 

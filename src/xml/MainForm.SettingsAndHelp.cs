@@ -349,7 +349,7 @@ namespace xml
 		 			x.Click += Tlang;
 		 			// The menu item keeps the file name so that MenuLang knows which file to load.
 		 			x.LngI = fi.Name;
-		 			((MenuItem)((MenuItem)((MenuItem)mainMenu1.MenuItems[4]).MenuItems[4])).MenuItems.Add(x);
+		 			mainMenu1.MenuItems[4].MenuItems[4].MenuItems.Add(x);
 		 			x = null;
 				}
 		 		
@@ -386,64 +386,64 @@ namespace xml
 					
 		
 					// первый набор для главного меню - Главное
-					((MenuItem)mainMenu1.MenuItems[0]).Text = myL[3].ToString();
-					((MenuItem)mainMenu1.MenuItems[0].MenuItems[0]).Text = myL[7].ToString();
+					mainMenu1.MenuItems[0].Text = myL[3].ToString();
+					mainMenu1.MenuItems[0].MenuItems[0].Text = myL[7].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[1]).Text = myL[8].ToString();
+					mainMenu1.MenuItems[1].Text = myL[8].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[0]).Text = myL[9].ToString();
+					mainMenu1.MenuItems[1].MenuItems[0].Text = myL[9].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[1]).Text = myL[187].ToString();
+					mainMenu1.MenuItems[1].MenuItems[1].Text = myL[187].ToString();
 
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[3]).Text = myL[10].ToString();
+					mainMenu1.MenuItems[1].MenuItems[3].Text = myL[10].ToString();
 					
 					// Новый номер
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[5]).Text = myL[11].ToString();
+					mainMenu1.MenuItems[1].MenuItems[5].Text = myL[11].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[6]).Text = myL[12].ToString();
+					mainMenu1.MenuItems[1].MenuItems[6].Text = myL[12].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[8]).Text = myL[13].ToString();
+					mainMenu1.MenuItems[1].MenuItems[8].Text = myL[13].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[1].MenuItems[9]).Text = myL[14].ToString();
+					mainMenu1.MenuItems[1].MenuItems[9].Text = myL[14].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[2]).Text = myL[15].ToString();
+					mainMenu1.MenuItems[2].Text = myL[15].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[3]).Text = myL[84].ToString();
-					((MenuItem)mainMenu1.MenuItems[3].MenuItems[0]).Text = myL[86].ToString();
-					((MenuItem)mainMenu1.MenuItems[3].MenuItems[1]).Text = myL[87].ToString();
+					mainMenu1.MenuItems[3].Text = myL[84].ToString();
+					mainMenu1.MenuItems[3].MenuItems[0].Text = myL[86].ToString();
+					mainMenu1.MenuItems[3].MenuItems[1].Text = myL[87].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[3].MenuItems[2]).Text = myL[178].ToString();
+					mainMenu1.MenuItems[3].MenuItems[2].Text = myL[178].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[3].MenuItems[3]).Text = myL[179].ToString();
+					mainMenu1.MenuItems[3].MenuItems[3].Text = myL[179].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[4]).Text = myL[85].ToString();
-					((MenuItem)mainMenu1.MenuItems[4].MenuItems[0]).Text = myL[45].ToString();
+					mainMenu1.MenuItems[4].Text = myL[85].ToString();
+					mainMenu1.MenuItems[4].MenuItems[0].Text = myL[45].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[4].MenuItems[1]).Text = myL[155].ToString();
+					mainMenu1.MenuItems[4].MenuItems[1].Text = myL[155].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[4].MenuItems[2]).Text = myL[168].ToString();
+					mainMenu1.MenuItems[4].MenuItems[2].Text = myL[168].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[4].MenuItems[4]).Text = myL[212].ToString();
+					mainMenu1.MenuItems[4].MenuItems[4].Text = myL[212].ToString();
 					
 					// справка
-					((MenuItem)mainMenu1.MenuItems[5]).Text = myL[196].ToString();
+					mainMenu1.MenuItems[5].Text = myL[196].ToString();
 					
-					((MenuItem)mainMenu1.MenuItems[5].MenuItems[0]).Text = myL[197].ToString();
-					((MenuItem)mainMenu1.MenuItems[5].MenuItems[1]).Text = myL[198].ToString();
-					((MenuItem)mainMenu1.MenuItems[5].MenuItems[2]).Text = myL[199].ToString();
+					mainMenu1.MenuItems[5].MenuItems[0].Text = myL[197].ToString();
+					mainMenu1.MenuItems[5].MenuItems[1].Text = myL[198].ToString();
+					mainMenu1.MenuItems[5].MenuItems[2].Text = myL[199].ToString();
 					
 					
 					// правая клавиша мыши
-					((MenuItem)this.contextMenu1.MenuItems[0]).Text = myL[9].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[1]).Text = myL[187].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[3]).Text = myL[10].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[4]).Text = myL[93].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[6]).Text = myL[104].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[7]).Text = myL[114].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[9]).Text = myL[11].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[10]).Text = myL[12].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[12]).Text = myL[13].ToString();
-					((MenuItem)this.contextMenu1.MenuItems[13]).Text = myL[14].ToString();
+					this.contextMenu1.MenuItems[0].Text = myL[9].ToString();
+					this.contextMenu1.MenuItems[1].Text = myL[187].ToString();
+					this.contextMenu1.MenuItems[3].Text = myL[10].ToString();
+					this.contextMenu1.MenuItems[4].Text = myL[93].ToString();
+					this.contextMenu1.MenuItems[6].Text = myL[104].ToString();
+					this.contextMenu1.MenuItems[7].Text = myL[114].ToString();
+					this.contextMenu1.MenuItems[9].Text = myL[11].ToString();
+					this.contextMenu1.MenuItems[10].Text = myL[12].ToString();
+					this.contextMenu1.MenuItems[12].Text = myL[13].ToString();
+					this.contextMenu1.MenuItems[13].Text = myL[14].ToString();
 					
 					
 					
@@ -489,7 +489,7 @@ namespace xml
 					
 					////// Запись в файл правки
 					if (doc.ChildNodes.Count > 1) {
-						XmlNode element21 = (XmlNode)doc.DocumentElement;
+						XmlNode element21 = doc.DocumentElement;
 							element21.ChildNodes[4].Attributes[0].Value = langFD.Trim();
 						doc.Save(filebase);
 						
@@ -530,9 +530,9 @@ namespace xml
 				// back.
 				doc.Load(filebase);
 					
-				var element11 = (XmlNode)doc.DocumentElement;
+				var element11 = doc.DocumentElement;
 					
-				var lastElement = (XmlNode)element11.ChildNodes[3];
+				var lastElement = element11.ChildNodes[3];
 				
 				// These values come from the fourth child of the root. A non-numeric attribute
 				// makes Int32.Parse throw.

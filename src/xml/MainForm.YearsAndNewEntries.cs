@@ -834,21 +834,21 @@ namespace xml
 			int z=0;
 			for(int i=0; i<mystand; i++)
 			{
-				string ote=((XmlNode)nodea2.ChildNodes[i].Attributes[3]).Value.Trim();
+				string ote=nodea2.ChildNodes[i].Attributes[3].Value.Trim();
 				// Only standard entries with stand "1" are added.
 				if (ote=="1")
 				{
-					string i1=((XmlNode)nodea2.ChildNodes[i].Attributes[2]).Value.Trim();
-					string n2=((XmlNode)nodea2.ChildNodes[i].Attributes[1]).Value.Trim();
-					string n1=((XmlNode)nodea2.ChildNodes[i].Attributes[0]).Value.Trim();
+					string i1=nodea2.ChildNodes[i].Attributes[2].Value.Trim();
+					string n2=nodea2.ChildNodes[i].Attributes[1].Value.Trim();
+					string n1=nodea2.ChildNodes[i].Attributes[0].Value.Trim();
 					int sr=0;
 					for(int i2=0; i2<nodea.ChildNodes.Count; i2++)
 					{
 						// Month entry attributes by position: name 2, number1 3, ico 5. A match on
 						// icon, amount and name counts as a repeat.
-						string i9=((XmlNode)nodea.ChildNodes[i2].Attributes[5]).Value.Trim();
-						string n9=((XmlNode)nodea.ChildNodes[i2].Attributes[3]).Value.Trim();
-						string n0=((XmlNode)nodea.ChildNodes[i2].Attributes[2]).Value.Trim();
+						string i9=nodea.ChildNodes[i2].Attributes[5].Value.Trim();
+						string n9=nodea.ChildNodes[i2].Attributes[3].Value.Trim();
+						string n0=nodea.ChildNodes[i2].Attributes[2].Value.Trim();
 						if (i9==i1 && n9==n2 && n0==n1)
 						{
 							string capt=myL[189].ToString();
