@@ -214,7 +214,7 @@ public class RedStandZapF : Form
         ud.DecimalPlaces = 2;
         ud.ImeMode = ImeMode.NoControl;
         ud.Location = new Point(410, 98);
-        ud.Maximum = 21000000;
+        ud.Maximum = (decimal)maxce;
         ud.Name = "UpDown1";
         ud.Size = new Size(100, 24);
         ud.TabIndex = 2;
@@ -262,7 +262,7 @@ public void Proverka()
   if (k > maxce)
   {
    MessageBox.Show("\""+Label3.Text+"\" "+bolsh+" "+maxce.ToString("n") + " !", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
-   ud.Text = (maxce).ToString();
+   ud.Text = maxce.ToString();
    ud.Focus();
   }
 }

@@ -126,7 +126,7 @@ int y = dt.Year;
      this.ud.DecimalPlaces = 2;
      this.ud.ImeMode = System.Windows.Forms.ImeMode.NoControl;
      this.ud.Location = new System.Drawing.Point(10, 16);
-     this.ud.Maximum = 21000000;
+     this.ud.Maximum = (decimal)maxce;
      this.ud.Name = "UpDown1";
      this.ud.Size = new System.Drawing.Size(100, 24);
      this.ud.TabIndex = 2;
@@ -327,7 +327,7 @@ if (this.ud.Text.Trim() == "") this.ud.Text = "0";
 
 // Parsed with the current culture, matching how the NumericUpDown formats its text.
 double dud = double.Parse(this.ud.Text);
-// The same limit, 21000000, is used as the control's Maximum; a larger value typed as text is
+// The same limit, maxce, is the control's Maximum; a larger value typed as text is
 // checked here, reset to the limit, and the dialog stays open.
 if (dud > maxce) {
    MessageBox.Show("\"" + this.groupBox3.Text + "\" " + bolsh + " " + maxce.ToString("n") + " !", "", MessageBoxButtons.OK, MessageBoxIcon.Information);

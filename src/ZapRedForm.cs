@@ -151,7 +151,7 @@ public class ZapRedForm : Form
 		ud1.DecimalPlaces=2;
 		ud1.ImeMode=ImeMode.NoControl;
 		ud1.Location = new Point(10,20);
-		ud1.Maximum=21000000;
+		ud1.Maximum=(decimal)maxce;
 		ud1.Size=new Size(100,24);
 		ud1.TabIndex=2;
 		ud1.ThousandsSeparator=true;
@@ -198,7 +198,7 @@ public class ZapRedForm : Form
 		ud2.DecimalPlaces=2;
 		ud2.ImeMode=ImeMode.NoControl;
 		ud2.Location = new Point(10,20);
-		ud2.Maximum=21000000;
+		ud2.Maximum=(decimal)maxce;
 		ud2.Size=new Size(100,24);
 		ud2.TabIndex=2;
 		ud2.ThousandsSeparator=true;
@@ -227,7 +227,7 @@ public class ZapRedForm : Form
 		ud3.DecimalPlaces=2;
 		ud3.ImeMode=ImeMode.NoControl;
 		ud3.Location = new Point(10,20);
-		ud3.Maximum=21000000;
+		ud3.Maximum=(decimal)maxce;
 		ud3.Size=new Size(100,24);
 		ud3.TabIndex=2;
 		ud3.ThousandsSeparator=true;

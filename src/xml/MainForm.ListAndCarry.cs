@@ -560,14 +560,14 @@ namespace xml
             base.Invalidate(); 
 
             // пометить пункт меню разделов
-            for (int i=0;i < mainMenu1.MenuItems[2].MenuItems.Count; i++) 
+            for (int i=0;i < mainMenu1.MenuItems[menuMN].MenuItems.Count; i++) 
             {
                 // Year menu items follow the order of the year nodes, so index god checks the open
                 // year.
                 if (i == god) {
-                    mainMenu1.MenuItems[2].MenuItems[i].Checked = true;
+                    mainMenu1.MenuItems[menuMN].MenuItems[i].Checked = true;
                 } else {
-                    mainMenu1.MenuItems[2].MenuItems[i].Checked = false;
+                    mainMenu1.MenuItems[menuMN].MenuItems[i].Checked = false;
                 }
             }
             System.GC.Collect();

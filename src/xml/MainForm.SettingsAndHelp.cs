@@ -406,7 +406,7 @@ namespace xml
 					
 					mainMenu1.MenuItems[1].MenuItems[9].Text = myL[14].ToString();
 					
-					mainMenu1.MenuItems[2].Text = myL[15].ToString();
+					mainMenu1.MenuItems[menuMN].Text = myL[15].ToString();
 					
 					mainMenu1.MenuItems[3].Text = myL[84].ToString();
 					mainMenu1.MenuItems[3].MenuItems[0].Text = myL[86].ToString();
