@@ -114,7 +114,7 @@ static class Ui
 		}
 	}
 
-	/// <summary>Starts the program from a fresh data file, which MenuMes creates and reports.</summary>
+	/// <summary>Starts the program from a fresh data file, which MenuYears creates and reports.</summary>
 	public static MainForm Start()
 	{
 		File.Delete(Data);

@@ -577,7 +577,7 @@ namespace xml
 			GC.Collect();
 		}
 
-		private void MenuP1Click(object sender, System.EventArgs e)
+		private void EditMenuSelect(object sender, System.EventArgs e)
 		{
 			// Items 3 and 5 need one selected row backed by an entry. Item 6 only needs a
 			// non-empty list.

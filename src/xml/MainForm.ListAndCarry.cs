@@ -1051,7 +1051,7 @@ namespace xml
         /// Opens the chosen year at the current calendar month (Month 1 to 12 becomes index 0 to
         /// 11), in section 0.
         /// </summary>
-        public void MenuTest(Object obj, EventArgs ea)
+        public void MenuYear(Object obj, EventArgs ea)
         {
             MenIt chosen = (MenIt)obj;
             NGod = chosen.GodI;

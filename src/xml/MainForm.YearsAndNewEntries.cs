@@ -18,7 +18,7 @@ namespace xml
 	/// </summary>
 	public partial class MainForm : System.Windows.Forms.Form
 	{
-		public void MenuMes()
+		public void MenuYears()
 		{
 			// Creates a default file when none exists, holding one year named after the current
 			// year. Its top-level order (baze, myaction, currency, adjustment, langf) is relied on
@@ -132,7 +132,6 @@ namespace xml
 			node=doc.DocumentElement.ChildNodes[0];
 			if (node.HasChildNodes)
 			{
-				int menuMNreal=menuMN;
 				int n=node.ChildNodes.Count;
 				int nl=node.ChildNodes.Count;
 				// tabM holds year names as numbers and tabI their positions in the file.
@@ -153,14 +152,14 @@ namespace xml
 				for(int i=0; i<nl; i++)
 				{
 					string textt=tabM[i].ToString();
-					EventHandler menuYear=new EventHandler(MenuTest);
+					EventHandler menuYear=new EventHandler(MenuYear);
 					MenIt mi=new MenIt();
 					mi.Text=textt;
 					mi.Click+=menuYear;
 					mi.GodI = tabI[i];
 					// Adds to the menu without clearing it, so callers clear the year items before
 					// calling again.
-					mainMenu1.MenuItems[menuMNreal].MenuItems.Add(mi); // пунки меню с годами
+					mainMenu1.MenuItems[menuMN].MenuItems.Add(mi); // пунки меню с годами
 					textt=null;
 				}
 				tabM=null;
@@ -359,10 +358,10 @@ namespace xml
 				}
 				nodeA=null;
 			}
-			// Language strings must load before MenuMes, which reads myL.
+			// Language strings must load before MenuYears, which reads myL.
 			Lang();
 			VLang();
-			MenuMes();
+			MenuYears();
 			DateTime curdat2=DateTime.Now;
 			XmlNode node=doc.DocumentElement.ChildNodes[0];
 			string godd="";
@@ -447,7 +446,7 @@ namespace xml
 						// Menu items carry file positions that shift after a removal, so the year
 						// menu is rebuilt.
 						mainMenu1.MenuItems[menuMN].MenuItems.Clear();
-						MenuMes();
+						MenuYears();
 						MessageBox.Show(txt,capt,MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}
 				}
@@ -462,7 +461,7 @@ namespace xml
 						node.RemoveChild(node.ChildNodes[nn]);
 						doc.Save(filebase);
 						mainMenu1.MenuItems[menuMN].MenuItems.Clear();
-						MenuMes();
+						MenuYears();
 						statusBar1.Panels[0].Text="";
 						statusBar1.Panels[1].Text="";
 						statusBar1.Panels[2].Text="";
@@ -620,7 +619,7 @@ namespace xml
 				XmlElement optionobn = doc.CreateElement("plus");
 				XmlElement optionobo = doc.CreateElement("minus");
 
-				// The year is appended at the end of baze; MenuMes sorts it for display.
+				// The year is appended at the end of baze; MenuYears sorts it for display.
 				nodeopp.AppendChild(optionopp);
 				optionopp.AppendChild(optionoa1);
 				optionoa1.AppendChild(optionob1);
@@ -661,7 +660,7 @@ namespace xml
 
 				doc.Save(filebase);
 				mainMenu1.MenuItems[menuMN].MenuItems.Clear();
-				MenuMes();
+				MenuYears();
 				nodeopp=null;
 				MessageBox.Show(myL[123].ToString()+pg1,myL[63].ToString(),MessageBoxButtons.OK,MessageBoxIcon.Information); // Создан новый год
 			}

@@ -115,7 +115,7 @@ namespace xml
 			this.mainMenu1.MenuItems[0].MenuItems.Add(0,item0);
 			this.mainMenu1.MenuItems.Add("Редактировать");
 			// Select fires when the Edit menu is highlighted, before its submenu opens.
-			this.mainMenu1.MenuItems[1].Select += new EventHandler(MenuP1Click);
+			this.mainMenu1.MenuItems[1].Select += new EventHandler(EditMenuSelect);
 			MenuItem item1=new MenuItem("nowz",new EventHandler(this.ZapNew), Shortcut.Ins);
 			// Add(index, item) inserts at that position. Each index used here equals the item
 			// count at that moment, because the separators are appended. So the inserts give plain
