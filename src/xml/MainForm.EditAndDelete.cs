@@ -42,8 +42,7 @@ namespace xml
 						ZapRedForm zap = new ZapRedForm();
 						ArrayList myTT = new ArrayList();
 						// Labels 47 to 61 inclusive, 15 strings, are passed to the dialog.
-						int a1 = 47;int a2 = 61;int a3 = a1;
-						for(;a3<=a2;a3++)
+						for(int a3 = 47;a3<=61;a3++)
 						{
 							myTT.Add(myL[a3].ToString());
 						}

@@ -15,8 +15,6 @@ namespace xml
             /*
              * колонка
              * */
-            // Создание графического объекта
-            Graphics formGraphics = e.Graphics;
 			
 			// Координаты прямоугольника.
 			int m_X=2;
@@ -149,9 +147,7 @@ namespace xml
 			g.DrawRectangle(p_pen, vvpp);
 
 			Rectangle dfds=new Rectangle(w1,h1,w2,h2);
-			formGraphics.FillRectangle(p_zakz, dfds);
-			
-			Graphics ggg=e.Graphics;
+			g.FillRectangle(p_zakz, dfds);
 			
 			if(rash>0)
 			{
@@ -223,8 +219,8 @@ namespace xml
 				
 				Point[] curvePoints = {pt1, pt2, pt3, pt4, pt5, pt6};
 				
-				ggg.FillPolygon(Brushes.LightGoldenrodYellow, curvePoints);
-				ggg.DrawPolygon(p_smgg, curvePoints);
+				g.FillPolygon(Brushes.LightGoldenrodYellow, curvePoints);
+				g.DrawPolygon(p_smgg, curvePoints);
 
 				double ttt=0;
 				double kkk=0;
@@ -258,7 +254,7 @@ namespace xml
 				int i_Y=c_Y;
 				
 				Font drawFont = new Font("Tahoma", 8);
-				SizeF strSize = formGraphics.MeasureString(ss1, drawFont);
+				SizeF strSize = g.MeasureString(ss1, drawFont);
 			
 				// The label is centred between f_X and e_X: its start is the midpoint minus half
 				// the measured text width.
@@ -266,11 +262,9 @@ namespace xml
 
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
 
-				ggg.DrawString(ss1, drawFont, drawBrush, i_X, i_Y);
+				g.DrawString(ss1, drawFont, drawBrush, i_X, i_Y);
 			}
 
-			Graphics gg=e.Graphics;
-			
 			if(doh!=rash)
 			{
 				Pen p_smlg=new Pen(Color.Black, 1);
@@ -379,8 +373,8 @@ namespace xml
 
 				Point[] curvePointsm = {tz1, tz2, tz3, tgg1, tgg2, tgg3};
 				
-				gg.FillPolygon(Brushes.LightBlue, curvePointsm);
-				gg.DrawPolygon(p_smlg, curvePointsm);
+				g.FillPolygon(Brushes.LightBlue, curvePointsm);
+				g.DrawPolygon(p_smlg, curvePointsm);
 
 				double ttt=0;
 				double kkk=0;
@@ -428,18 +422,16 @@ namespace xml
 				int i_Y=z2_Y;
 				
 				Font drawFont = new Font("Tahoma", 8);
-				SizeF strSize = formGraphics.MeasureString(ss1, drawFont);
+				SizeF strSize = g.MeasureString(ss1, drawFont);
 			
 				int i_X_X=z2_X+(gg1_X-z2_X)/2-(int)(strSize.Width)/2;
 				
 				i_X=i_X_X;
 				
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				gg.DrawString(ss1, drawFont, drawBrush, i_X, i_Y);
+				g.DrawString(ss1, drawFont, drawBrush, i_X, i_Y);
 			}
 
-			Graphics ggfg=e.Graphics;
-			
 			if(doh>0)
 			{
 				Pen p_gg1=new Pen(Color.Black, 1);
@@ -472,8 +464,8 @@ namespace xml
 
 				Point[] curvePointss = {tx1, tx2, tx3, tx4, tx5, tx6};
 				
-				ggfg.FillPolygon(Brushes.Thistle, curvePointss);
-				ggfg.DrawPolygon(p_gg1, curvePointss);
+				g.FillPolygon(Brushes.Thistle, curvePointss);
+				g.DrawPolygon(p_gg1, curvePointss);
 
 				double ttt=0;
 				double kkk=0;
@@ -508,14 +500,14 @@ namespace xml
 				int i_Y=x3_Y;
 				
 				Font drawFont = new Font("Tahoma", 8);
-				SizeF strSize = formGraphics.MeasureString(ss1, drawFont);
+				SizeF strSize = g.MeasureString(ss1, drawFont);
 			
 				int i_X_X=m_X+(WidthRectangle-m_X)/2-(int)(strSize.Width)/2;
 				
 				i_X=i_X_X;
 				
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				ggfg.DrawString(ss1, drawFont, drawBrush, i_X, i_Y);
+				g.DrawString(ss1, drawFont, drawBrush, i_X, i_Y);
 			}
 			// Заливка прямоугольника и считывание последних параметров из файла. Конец.
 
@@ -523,8 +515,6 @@ namespace xml
 
 
 
-			// Объявление графического объекта
-			Graphics gs=e.Graphics;
 			
 			// Координаты и размер графика (статистика по месяцам)		
 			int k_X=2;
@@ -548,8 +538,8 @@ namespace xml
 			Rectangle dct=new Rectangle(k_X,k_Y,Width,Height);
 				
 			
-			gs.FillRectangle(si, dct);
-			gs.DrawRectangle(pi, dct);
+			g.FillRectangle(si, dct);
+			g.DrawRectangle(pi, dct);
 			// OK!
 			
 			// Серединка графика (статистика по месяцам)
@@ -587,7 +577,7 @@ namespace xml
 
 				SolidBrush ci = new SolidBrush(Color.DarkSeaGreen);
 
-				gs.FillRectangle(ci, ck);
+				g.FillRectangle(ci, ck);
 				
 				// Отрезок разницы между доходом и расходом
 				int raz_X=0;
@@ -618,7 +608,7 @@ namespace xml
 					
 					SolidBrush cy = new SolidBrush(Color.Yellow);
 					
-					gs.FillRectangle(cy, rz);
+					g.FillRectangle(cy, rz);
 				}
 				
 				// Черточка посередине графика
@@ -626,7 +616,7 @@ namespace xml
 				
 				Point md1 = new Point(mid_X,k_Y-3);
 				Point md2 = new Point(mid_X,k_Y+14);
-				gs.DrawLine(pm, md1, md2);
+				g.DrawLine(pm, md1, md2);
 				
 				if(DohReal>0 && RashReal>0 && DohReal!=RashReal)
 				{
@@ -651,21 +641,21 @@ namespace xml
 					// so the arrow head points up at the bar.
 					Point st1 = new Point(st_X,HeightRectangle+12);
 					Point st2 = new Point(st_X,k_Y+14);
-					gs.DrawLine(pr, st1, st2);
+					g.DrawLine(pr, st1, st2);
 					
 					Point st3 = new Point(st_X,HeightRectangle+12);
 					Point st4 = new Point(st_X-4,k_Y+8);
-					gs.DrawLine(pr, st3, st4);
+					g.DrawLine(pr, st3, st4);
 					
 					Point st5 = new Point(st_X,HeightRectangle+12);
 					Point st6 = new Point(st_X+4,k_Y+8);
-					gs.DrawLine(pr, st5, st6);
+					g.DrawLine(pr, st5, st6);
 					
 					string sr=raz.ToString("n",CultureInfo.InvariantCulture);
 					
 					Font drawFont = new Font("Tahoma", 8);
 					SolidBrush drawBrush = new SolidBrush(Color.Black);
-					gs.DrawString(sr, drawFont, drawBrush, st_X+4, HeightRectangle+14);
+					g.DrawString(sr, drawFont, drawBrush, st_X+4, HeightRectangle+14);
 				}
 			}
 			
@@ -676,21 +666,21 @@ namespace xml
 				Point zap1 = new Point(k_X,k_Y+10);
 				Point zap2 = new Point(k_X+6,k_Y+10);
 
-				gs.DrawLine(pk, zap1, zap2);
+				g.DrawLine(pk, zap1, zap2);
 				
 				Point zap3 = new Point(k_X,k_Y+10);
 				Point zap4 = new Point(k_X+4,k_Y+14);
-				gs.DrawLine(pk, zap3, zap4);
+				g.DrawLine(pk, zap3, zap4);
 				
 				Point zap5 = new Point(k_X,k_Y+10);
 				Point zap6 = new Point(k_X+4,k_Y+6);
-				gs.DrawLine(pk, zap5, zap6);
+				g.DrawLine(pk, zap5, zap6);
 
 				string s1=DohReal.ToString("n",CultureInfo.InvariantCulture);
 				
 				Font drawFont = new Font("Tahoma", 8);
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				gs.DrawString(s1, drawFont, drawBrush, k_X+10, HeightRectangle+12);
+				g.DrawString(s1, drawFont, drawBrush, k_X+10, HeightRectangle+12);
 			}
 			
 			if(RashReal>0)
@@ -699,29 +689,27 @@ namespace xml
 				
 				Point zap1 = new Point(Width,k_Y+10);
 				Point zap2 = new Point(Width-6,k_Y+10);
-				gs.DrawLine(pk, zap1, zap2);
+				g.DrawLine(pk, zap1, zap2);
 				
 				Point zap3 = new Point(Width,k_Y+10);
 				Point zap4 = new Point(Width-4,k_Y+14);
-				gs.DrawLine(pk, zap3, zap4);
+				g.DrawLine(pk, zap3, zap4);
 				
 				Point zap5 = new Point(Width,k_Y+10);
 				Point zap6 = new Point(Width-4,k_Y+6);
-				gs.DrawLine(pk, zap5, zap6);
+				g.DrawLine(pk, zap5, zap6);
 				
 				string s1=RashReal.ToString("n",CultureInfo.InvariantCulture);
 				
 				Font drawFont = new Font("Tahoma", 8);
 				
-				SizeF strSize = gs.MeasureString(s1, drawFont);
+				SizeF strSize = g.MeasureString(s1, drawFont);
 				
 				int widths=(int)(strSize.Width)+10;
 						
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				gs.DrawString(s1, drawFont, drawBrush, Width-widths, HeightRectangle+14);
+				g.DrawString(s1, drawFont, drawBrush, Width-widths, HeightRectangle+14);
 			}
-			
-			Graphics gsd=e.Graphics;
 			
 			// Координаты и размер графика (сводный)		
 			int dfas_X=2;
@@ -747,8 +735,8 @@ namespace xml
 			Rectangle hhj=new Rectangle(dfas_X,dfas_Y,dfas_Width,dfas_Height);
 				
 			
-			gsd.FillRectangle(gv, hhj);
-			gsd.DrawRectangle(psx, hhj);
+			g.FillRectangle(gv, hhj);
+			g.DrawRectangle(psx, hhj);
 			// OK!
 
 			if(DohRealYear>0)
@@ -775,7 +763,7 @@ namespace xml
 
 				SolidBrush ciq = new SolidBrush(Color.DarkSeaGreen);
 
-				gsd.FillRectangle(ciq, ckd);
+				g.FillRectangle(ciq, ckd);
 			}
 			
 			if(DohRealYear>0)
@@ -784,21 +772,21 @@ namespace xml
 				
 				Point dq1 = new Point(dfas_X,dfas_Y+10);
 				Point dq2 = new Point(dfas_X+6,dfas_Y+10);
-				gsd.DrawLine(pkd, dq1, dq2);
+				g.DrawLine(pkd, dq1, dq2);
 				
 				Point zap3 = new Point(dfas_X,dfas_Y+10);
 				Point zap4 = new Point(dfas_X+4,dfas_Y+14);
-				gsd.DrawLine(pkd, zap3, zap4);
+				g.DrawLine(pkd, zap3, zap4);
 				
 				Point zap5 = new Point(dfas_X,dfas_Y+10);
 				Point zap6 = new Point(dfas_X+4,dfas_Y+6);
-				gsd.DrawLine(pkd, zap5, zap6);
+				g.DrawLine(pkd, zap5, zap6);
 
 				string s1=DohRealYear.ToString("n",CultureInfo.InvariantCulture)+" - "+myL[90].ToString();
 				
 				Font drawFont = new Font("Tahoma", 8);
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				gsd.DrawString(s1, drawFont, drawBrush, dfas_X+10, dfas_Y+4);
+				g.DrawString(s1, drawFont, drawBrush, dfas_X+10, dfas_Y+4);
 			}
 			
 			if(RashRealYear>0)
@@ -807,26 +795,26 @@ namespace xml
 				
 				Point zapq1 = new Point(dfas_Width,dfas_Y+10);
 				Point zapq2 = new Point(dfas_Width-6,dfas_Y+10);
-				gsd.DrawLine(pdf, zapq1, zapq2);
+				g.DrawLine(pdf, zapq1, zapq2);
 				
 				Point zap3 = new Point(dfas_Width,dfas_Y+10);
 				Point zap4 = new Point(dfas_Width-4,dfas_Y+14);
-				gsd.DrawLine(pdf, zap3, zap4);
+				g.DrawLine(pdf, zap3, zap4);
 				
 				Point zap5 = new Point(dfas_Width,dfas_Y+10);
 				Point zap6 = new Point(dfas_Width-4,dfas_Y+6);
-				gsd.DrawLine(pdf, zap5, zap6);
+				g.DrawLine(pdf, zap5, zap6);
 				
 				string s1=myL[91].ToString()+" - "+RashRealYear.ToString("n");
 				
 				Font drawFont = new Font("Tahoma", 8);
 				
-				SizeF strSize = gsd.MeasureString(s1, drawFont);
+				SizeF strSize = g.MeasureString(s1, drawFont);
 				
 				int widths=(int)(strSize.Width)+10;
 						
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				gsd.DrawString(s1, drawFont, drawBrush, dfas_Width-widths, dfas_Y+4);
+				g.DrawString(s1, drawFont, drawBrush, dfas_Width-widths, dfas_Y+4);
 			}
 			
 			if(RashRealYear>0 || DohRealYear>0)
@@ -837,7 +825,7 @@ namespace xml
 				// at x=2 and are ClientSize.Width-5 wide.
 				Point mnb = new Point(mid_X,dfas_Y);
 				Point rty = new Point(mid_X,dfas_Y+4);
-				gsd.DrawLine(pdfs, mnb, rty);
+				g.DrawLine(pdfs, mnb, rty);
 				
 				// The balance is positive when yearly income exceeds spending and negative
 				// otherwise.
@@ -846,24 +834,18 @@ namespace xml
 				
 				Font drawFont = new Font("Tahoma", 8);
 				
-				SizeF strSize = gsd.MeasureString(s2, drawFont);
+				SizeF strSize = g.MeasureString(s2, drawFont);
 				
 				int widths=(int)(strSize.Width)/2;
 						
 				SolidBrush drawBrush = new SolidBrush(Color.Black);
-				gsd.DrawString(s2, drawFont, drawBrush, mid_X-widths, dfas_Y+4);
+				g.DrawString(s2, drawFont, drawBrush, mid_X-widths, dfas_Y+4);
 			}
 			
 
 
             // Освобождение ресурсов (формы)
-            formGraphics=null;
 			g=null;
-			ggg=null;
-			gg=null;
-			ggfg=null;
-			gs=null;
-			gsd=null;
 		}
 
         void MainFormResize(object sender, EventArgs e)

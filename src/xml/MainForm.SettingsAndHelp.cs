@@ -326,10 +326,8 @@ namespace xml
 		 
 		 		foreach(FileInfo fi in files) {
 		 			
-		 			string na = fi.Name;
-		 			string f1 = na;
 		 			string cou = "";
-		 			using (StreamReader sr = new StreamReader(LLlo2 + "\\" + f1)) {
+		 			using (StreamReader sr = new StreamReader(LLlo2 + "\\" + fi.Name)) {
 		 					// считывает строки по одной до тех пор, пока не будет достигнут конец файла
 							int ii = 0;
 							// The loop stops after two lines, so cou holds the second line, the
@@ -373,9 +371,7 @@ namespace xml
 						string s = "";
 						while ((s = sr.ReadLine()) != null) {
 							// вывод считанных строк
-							
-							string ss = s;
-							string[] m = ss.Split('/');
+							string[] m = s.Split('/');
 							// Only the text before the first '/' is kept, so the index in myL
 							// equals the zero-based line number.
 							myL.Add(m[0]);
