@@ -45,8 +45,8 @@ public class RedStandZapF : Form
   public string t1;
   public string fileN
   {
-    get { return @file; }
-    set { @file = value; }
+    get { return file; }
+    set { file = value; }
   }
   public int actionN
   {
@@ -55,7 +55,7 @@ public class RedStandZapF : Form
     {
       // Setting the action reloads the file from fileN, so fileN must be set first.
       act = value;
-      doc2.Load(@file);
+      doc2.Load(file);
       // The second child of the document element holds one node per tab; tab Tag 0 or 1 selects
       // its child, and each entry is a child of that.
       root = doc2.DocumentElement.ChildNodes[1];
@@ -333,7 +333,7 @@ public void SavZap(Object obj, System.EventArgs e)
           // "1,234.50"; RedZap and Vis parse them back invariantly.
           t1.ChildNodes[Redakt].Attributes[1].Value=decimal.Parse(ud.Text).ToString("n",CultureInfo.InvariantCulture);
           t1.ChildNodes[Redakt].Attributes[2].Value=risindex.ToString();
-          doc2.Save(@file);
+          doc2.Save(file);
           Vis();
           t1=null;
           for (int i=0;i<lv.Items.Count;i++)
@@ -383,7 +383,7 @@ public void SavZap(Object obj, System.EventArgs e)
           xel1.SetAttribute("stand", "0");
           t1.AppendChild(xel1);
 
-          doc2.Save(@file);
+          doc2.Save(file);
           Vis();
           t1=null;
           name=null;
@@ -535,7 +535,7 @@ public void DelZap(Object obj, System.EventArgs e)
       // Removing a child shifts later indices down by one; Vis rebuilds all Tags from the new
       // order.
       p.RemoveChild(p.ChildNodes[id]);
-      doc2.Save(@file);
+      doc2.Save(file);
       p=null;
       
       Vis();
@@ -581,7 +581,7 @@ if (check == 0)  //проверка на первоначальное запол
   root.ChildNodes[s].ChildNodes[indx].Attributes[3].Value = "0";
   }
   // Every tick or untick saves the whole document immediately.
-  doc2.Save(@file);
+  doc2.Save(file);
 }
 }
 //**********************************************************************************
@@ -710,7 +710,7 @@ private void Ris()
      // Thirteen icons per row; the fourteenth wraps to the next row 26 pixels lower.
      if (q1 > 12) {q1 = 0; q = q + 26;} // q - это y
      Pict p1 = new Pict();  
-     EventHandler ddd1 = new EventHandler(ddd);
+     EventHandler clickHandler = new EventHandler(PictClick);
      p1.nomN = i;
      System.Drawing.Image k1 = imageList1.Images[i];
       if (s == 1)
@@ -727,7 +727,7 @@ private void Ris()
      p1.Size = new Size(24, 24);
      p1.TabIndex = 14;
      p1.TabStop = false;
-     p1.Click+=ddd1;
+     p1.Click+=clickHandler;
      p1.Cursor = System.Windows.Forms.Cursors.Hand;
      p1 = null;
      q1++;
@@ -741,7 +741,7 @@ private void Ris()
   }
 }
 //----------------  Выбор картинки
-private void ddd(Object sender, System.EventArgs e)
+private void PictClick(Object sender, System.EventArgs e)
       {
        Pict p = (Pict)sender;
       if  (s == 0)

@@ -64,7 +64,7 @@ public class StatGroupMesYearF : Form
 
 		// Drawing happens in Paint, so the title, header and bars are redrawn on every repaint
 		// from the public fields. Those fields must be set before the form is shown.
-		Paint += new PaintEventHandler(NewLoad);
+		Paint += new PaintEventHandler(NewPaint);
 
 
 		pictureBox1.Location = new Point(10, 9);
@@ -86,7 +86,7 @@ public class StatGroupMesYearF : Form
 	///<summary>
 	///Показ
 	///</summary>
-	public void NewLoad(Object sender, PaintEventArgs e)
+	public void NewPaint(Object sender, PaintEventArgs e)
 	{
 		this.Text = tit;
 		Graphics graphics = e.Graphics;
@@ -321,7 +321,7 @@ public class StatMesYearF : Form
 
 		Text = "000";
 
-		Paint += new PaintEventHandler(NewLoad);
+		Paint += new PaintEventHandler(NewPaint);
 
 		Button B1 = new Button();
 		B1.Parent = this;
@@ -334,7 +334,7 @@ public class StatMesYearF : Form
 	///<summary>
 	///Показ
 	///</summary>
-	public void NewLoad(Object sender, PaintEventArgs e)
+	public void NewPaint(Object sender, PaintEventArgs e)
 	{
 		this.Text = tit;
 		Graphics graphics = e.Graphics;

@@ -34,7 +34,7 @@ public ArrayList mes = new ArrayList();
   Text="000";
 
   // All drawing happens on every Paint, so the chart is redrawn whenever the form is repainted.
-  this.Paint+=new System.Windows.Forms.PaintEventHandler(NewLoad);
+  this.Paint+=new System.Windows.Forms.PaintEventHandler(NewPaint);
 
 
   Button b2=new Button();
@@ -50,7 +50,7 @@ public ArrayList mes = new ArrayList();
 
 
 // ===========================================
- public void NewLoad(object sender, System.Windows.Forms.PaintEventArgs e)
+ public void NewPaint(object sender, System.Windows.Forms.PaintEventArgs e)
  {
 
  Graphics g=e.Graphics;

@@ -526,7 +526,7 @@ tv += 26;
 }
 
 Pict pict1 = new Pict();
-EventHandler clickHandler = new EventHandler(ddd);
+EventHandler clickHandler = new EventHandler(PictClick);
 pict1.nomN = i;
 
 Image image1;
@@ -550,7 +550,7 @@ th = th + 1;
 }
 }
  
-private void ddd(object sender, System.EventArgs e) {
+private void PictClick(object sender, System.EventArgs e) {
 
    Pict pict = (Pict) sender;
 

@@ -24,7 +24,7 @@ public class SettingsTests
 				d.SavZap(null, null);
 				name.Text = "Water";
 				Ui.Get<NumericUpDown>(d, "ud").Text = "25.5";
-				Ui.Call(d, "ddd", Ui.Get<Panel>(d, "panel1").Controls.OfType<Pict>().First(p => p.nomN == 6), EventArgs.Empty);
+				Ui.Call(d, "PictClick", Ui.Get<Panel>(d, "panel1").Controls.OfType<Pict>().First(p => p.nomN == 6), EventArgs.Empty);
 				d.SavZap(null, null);
 				name.Text = "Gas";
 				d.SavZap(null, null);
