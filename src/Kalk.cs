@@ -13,14 +13,14 @@ public class Kalk : System.Windows.Forms.Panel
    public Button okb = new Button();
    Button can = new Button();
 
-   /// <summary>
-   /// oper is a mode flag, not an operand: 0 while the first number is being entered, 1 after an
-   /// operator key.
-   /// </summary>
    public string my = "0";
    public string oper1 = "";
    public string oper2 = "";
    public string akt = "";
+   /// <summary>
+   /// oper is a mode flag, not an operand: 0 while the first number is being entered, 1 after an
+   /// operator key.
+   /// </summary>
    public double oper = 0;
    public double summ = 0;
 
